@@ -12,23 +12,21 @@ namespace QUARORO.Sci
     public class CDralaBex : IDralaBex
     {
         /// <summary>
-        /// Static, so every instance shares one field, and each new instance replaces the mutex
-        /// that earlier instances lock.
+        /// Static and created once, so every instance locks the same mutex.
         /// </summary>
-        private static Mutex _mutex;
+        private static Mutex _mutex = new Mutex();
         private ScannerService _scannerService;
 
         /// <summary>
         /// Constructor instantiates
         /// 1) the Scanner Service class object to process the client caller requested commands
         /// asynchronously with a dedicated worker service thread
-        /// 2) Mutex object for exclusive access to scanner service class object
+        /// The static Mutex object, created unowned once for all instances, gives exclusive access to
+        /// scanner service class object
         /// </summary>
         public CDralaBex()
         {
             _scannerService = new ScannerService();
-            // The mutex is created unowned, so the first WaitOne on any thread acquires it.
-            _mutex = new Mutex();
         }
 
         #region Functions called explicitly and exclusively by the user interface thread

@@ -40,9 +40,11 @@ namespace QUARORO.Sci
         public string ClaimScanner(ScannerType scannertype, string userid)
         {
             string claim="No Service";
+            // A claim that does not succeed puts back the proxy and service thread held before it,
+            // so a scanner already claimed can still be released through this object.
+            IQuaroroScanner heldScanner = _QuaroroScanner;
+            ScannerServiceThread heldThread = _ServiceThread;
 
-            // Every claim attempt replaces the remoting proxy and the service thread, even when a
-            // scanner is already held.
             if (!SetupQuaroroScanner(scannertype.ToString()))
                 return (claim);
 
@@ -52,11 +54,14 @@ namespace QUARORO.Sci
             }
             catch
             {
-                // Any failure during Claim drops the proxy, so later calls return "No Service"
-                // until a claim succeeds. The return value stays "No Service" in that case.
-                _QuaroroScanner = null;
+                // The return value stays "No Service" when Claim fails.
             }
 
+            if (!claim.Equals("Success"))
+            {
+                _QuaroroScanner = heldScanner;
+                _ServiceThread = heldThread;
+            }
             return (claim);
         }
         /// <summary>

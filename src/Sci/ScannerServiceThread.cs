@@ -68,17 +68,20 @@ namespace QUARORO.Sci
             _CmdId = cmdid;
             _Cmd = cmd;
             _CmdDetails = details;
-            // Cleared first, so a timeout or a failed remote call returns an empty string.
-            _CmdResponse = "";
+            lock (this)
+            {
+                // Cleared first, so a timeout or a failed remote call returns an empty string.
+                _CmdResponse = "";
 
-            _ServiceThread = new Thread(new ThreadStart(this.ProcessCommand));
+                _ServiceThread = new Thread(new ThreadStart(this.ProcessCommand));
+            }
             _ServiceThread.Name = userid;
             // Each remote call runs on a new STA thread, so the calling thread's apartment does
             // not affect the remoting call.
             _ServiceThread.SetApartmentState(ApartmentState.STA);
             _ServiceThread.Start();
             // Waits at most 12 seconds. On timeout, the empty reply is returned while the worker
-            // may still be running and may write a late result into the field.
+            // may still be running, and its late result is dropped.
             _ServiceThread.Join(12000);
             return (_CmdResponse);
         }
@@ -93,10 +96,13 @@ namespace QUARORO.Sci
             _UserId = userid;
             _Wait = wait;
             _GetResponse = true;
-            // Cleared so that a timeout or failure returns an empty string.
-            _Response = "";
+            lock (this)
+            {
+                // Cleared so that a timeout or failure returns an empty string.
+                _Response = "";
 
-            _ServiceThread = new Thread(new ThreadStart(this.ProcessCommand));
+                _ServiceThread = new Thread(new ThreadStart(this.ProcessCommand));
+            }
             _ServiceThread.Name = userid;
             _ServiceThread.SetApartmentState(ApartmentState.STA);
             _ServiceThread.Start();
@@ -114,10 +120,22 @@ namespace QUARORO.Sci
             {
                 // _GetResponse decides which remote call this run makes. It must be set before
                 // Start, which both callers do.
+                // A worker that is no longer _ServiceThread has timed out, so its late reply is
+                // dropped and cannot answer a later call.
                 if (_GetResponse)
-                    _Response = _QuaroroScanner.GetResponseXml(_UserId,_Wait);
+                {
+                    string response = _QuaroroScanner.GetResponseXml(_UserId,_Wait);
+                    lock (this)
+                        if (_ServiceThread == Thread.CurrentThread)
+                            _Response = response;
+                }
                 else
-                    _CmdResponse = _QuaroroScanner.ExecuteCommand(_UserId, _CmdId, (int)_Cmd, _CmdDetails);
+                {
+                    string cmdResponse = _QuaroroScanner.ExecuteCommand(_UserId, _CmdId, (int)_Cmd, _CmdDetails);
+                    lock (this)
+                        if (_ServiceThread == Thread.CurrentThread)
+                            _CmdResponse = cmdResponse;
+                }
             }
             catch 
             {

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using QUARORO.Scanner.Service;
 using Xunit;
@@ -158,6 +159,21 @@ namespace QUARORO.Sci.Tests
         public void GetSciVersionReportsTheSciVersionParts()
         {
             Assert.Equal("1.0.2.0", new CDralaBex().GetSciVersion());
+        }
+
+        [Fact]
+        public void CallsKeepWorkingWhileAnotherCDralaBexIsCreated()
+        {
+            CDralaBex sci = new CDralaBex();
+            Task calls = Task.Run(() =>
+            {
+                for (int i = 0; i < 20000; i++)
+                    Assert.Equal("1.0.2.0", sci.GetSciVersion());
+            });
+
+            while (!calls.IsCompleted)
+                new CDralaBex();
+            calls.Wait();
         }
     }
 }
