@@ -205,9 +205,7 @@ namespace QUARORO.Sci
                 // call on this object blocks until it returns or the worker thread's 15 second
                 // join ends.
                 _mutex.WaitOne();
-                string responsexml = string.Empty;
-                responsexml=_scannerService.GetResponseXml(userid, wait);
-                return responsexml;
+                return (_scannerService.GetResponseXml(userid, wait));
             }
             finally
             {
@@ -277,14 +275,11 @@ namespace QUARORO.Sci
             try
             {
                 _mutex.WaitOne();
-                string build;
 
-                build = ((int)SciVersion.Major).ToString() + "."
+                return (((int)SciVersion.Major).ToString() + "."
                     + ((int)SciVersion.Minor).ToString() + "."
                     + ((int)SciVersion.Maintenance).ToString() + "."
-                    + ((int)SciVersion.Build).ToString();
-
-                return build;
+                    + ((int)SciVersion.Build).ToString());
             }
             finally
             {
