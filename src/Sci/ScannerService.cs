@@ -115,10 +115,10 @@ namespace QUARORO.Sci
         /// <returns>String containing the state</returns>
         public string GetScannerXml(string userid)
         {
-            string state = "No Service";
+            string scannerXml = "No Service";
             if (_QuaroroScanner != null)
-                state = _QuaroroScanner.GetScannerXml(userid);
-            return (state);
+                scannerXml = _QuaroroScanner.GetScannerXml(userid);
+            return (scannerXml);
         }
         /// <summary>
         /// This function will obtain the response to the service command requested.  If wait is
