@@ -28,13 +28,13 @@ namespace QUARORO.Sci
         /// <summary>
         /// This construtor initializes the Scanner Service Thread for processing service commands.
         /// </summary>
-        /// <param name="rdmscanner">Remoting service configured ScannerService Class Instance</param>
-        internal ScannerServiceThread(ref IQuaroroScanner rdmscanner)
+        /// <param name="quaroroscanner">Remoting service configured IQuaroroScanner scanner object</param>
+        internal ScannerServiceThread(ref IQuaroroScanner quaroroscanner)
         {
             try
             {
                 // The proxy reference is shared with ScannerService.
-                _QuaroroScanner = rdmscanner;
+                _QuaroroScanner = quaroroscanner;
             }
             catch (Exception ex)
             {
